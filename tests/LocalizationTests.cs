@@ -1,0 +1,12 @@
+using Xunit;
+
+public class LocalizationTests : GameTest
+{
+    [Fact]
+    public void LocalizedStringShowsTheValueOfItsKeyFromLanguagesXml()
+    {
+        Open("MainMenu");
+
+        Assert.Equal("Cave of", TextOf("Title/Text"));
+    }
+}
