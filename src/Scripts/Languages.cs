@@ -38,6 +38,12 @@ public class Languages : MonoBehaviour
 
     private void Awake()
     {
+        Load();
+    }
+
+    // Reads the language file again.
+    public void Load()
+    {
         filePath = Application.dataPath + "/Localization/";
         fileName = "Languages.xml";
 

@@ -10,7 +10,7 @@ public class LocalizedString : MonoBehaviour
         Localize();
     }
 
-    private void Localize()
+    public void Localize()
     {
         SpriteText text = GetComponentInChildren<SpriteText>();
         if (text != null)

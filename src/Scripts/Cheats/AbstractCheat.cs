@@ -2,7 +2,8 @@ using UnityEngine;
 
 public class AbstractCheat : MonoBehaviour
 {
-    private bool activated = false;
+    // cheats are on in a development build
+    private bool activated = Debug.isDebugBuild;
 
     public bool Activated
     {
