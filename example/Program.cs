@@ -14,6 +14,7 @@ public static class Program
 
         Console.WriteLine("Dragon cave. Input: " + Session.Help);
         Session session = new Session("MainMenu");
+        Engine.Run(0.15f);
         Console.Write(session.Changes());
         string line;
         while ((line = Console.ReadLine()) != null)

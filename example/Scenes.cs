@@ -104,6 +104,8 @@ public static class Scenes
 
     private static void Cave()
     {
+        // made first, so that its script hears Escape before the BuyingManager: Escape while buying only cancels it
+        GameObject escapeMenu = Make("EscapeMenu", null);
         GameObject managers = Make("Managers", null);
         PlayerManager player = Add<PlayerManager>(managers);
         player.Money = 300;
@@ -177,7 +179,11 @@ public static class Scenes
         Jewel(chests.chestJewelery, GEM_TYPE.GEM_2A);
 
         BuyButtons(player);
-        EscapeMenu(objects);
+        EscapeMenu(objects, escapeMenu);
+
+        LocalizedString foodLabel = Add<LocalizedString>(Make("FoodLabel", null));
+        foodLabel.key = "food";
+        Text("Text", foodLabel.transform);
 
         AchievementManager achievements = Add<AchievementManager>(Make("Achievements", null));
         AchievementDisplayer displayer = Add<AchievementDisplayer>(achievements.gameObject);
@@ -235,17 +241,17 @@ public static class Scenes
         Scripted<EditButton>("Edit", toolbar.transform);
     }
 
-    private static void EscapeMenu(ObjectManager objects)
+    private static void EscapeMenu(ObjectManager objects, GameObject escapeMenu)
     {
-        objects.escapeMenu = Make("EscapeMenu", null);
-        TransitionScript transition = Add<TransitionScript>(objects.escapeMenu);
-        Add<ManualTrigger>(objects.escapeMenu);
-        Add<ChangeTimeScaleAction>(objects.escapeMenu);
-        Add<EscapeMenuScript>(objects.escapeMenu);
-        transition.panel = Make("Panel", objects.escapeMenu.transform);
-        Scripted<backScript>("Back", transition.panel.transform);
-        Scripted<mmScript>("MainMenu", transition.panel.transform);
-        transition.panel.SetActiveRecursively(false);
+        objects.escapeMenu = escapeMenu;
+        Add<TransitionScript>(escapeMenu);
+        Add<Animation>(escapeMenu);
+        Add<ManualTrigger>(escapeMenu);
+        Add<ChangeTimeScaleAction>(escapeMenu);
+        Add<EscapeMenuScript>(escapeMenu);
+        GameObject panel = Make("Panel", escapeMenu.transform);
+        Scripted<backScript>("Back", panel.transform);
+        Scripted<mmScript>("MainMenu", panel.transform);
 
         Add<Animation>(Scripted<backButton>("BackButton", null).gameObject);
     }

@@ -14,12 +14,12 @@ public class Session
 
     private Dictionary<string, string> seen = new Dictionary<string, string>();
 
+    // Opens the scene; its scripts start with the first frame.
     public Session(string firstScene)
     {
         Engine.Reset();
         Scenes.Register();
         Engine.OpenScene(firstScene);
-        Engine.Run(0.15f);
     }
 
     // An object by its name, or by a path from a named object: "Jewel1/SellArrow".

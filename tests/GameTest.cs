@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -11,15 +12,27 @@ public abstract class GameTest : IDisposable
 {
     protected readonly string dataFolder = Path.Combine(Path.GetTempPath(), "dragoncave-" + Guid.NewGuid());
     protected Session session;
+    private static readonly string shippedDataPath = Application.dataPath;
 
     protected GameTest()
     {
         Application.persistentDataPath = dataFolder;
     }
 
-    protected void Open(string scene)
+    // setUp runs on the built scene before its scripts start.
+    protected void Open(string scene, Action setUp = null)
     {
         session = new Session(scene);
+        if (setUp != null)
+            setUp();
+        Engine.Run(0.15f);
+    }
+
+    // A save written by hand, as the README tells: <script><tier>.xml in the profile's folder.
+    protected static void WriteSave(string profile, string script, string attributes)
+    {
+        SaveGameMaster.CreateProfile(profile);
+        File.WriteAllText(Path.Combine(SaveGameMaster.GetProfileFolder(profile), script + "0.xml"), "<" + script + " " + attributes + " />");
     }
 
     protected static GameObject Find(string path)
@@ -32,8 +45,20 @@ public abstract class GameTest : IDisposable
         return Find(path).GetComponent<SpriteText>().Text;
     }
 
+    // The info texts shown, oldest first.
+    protected static List<string> InfoTexts()
+    {
+        List<string> texts = new List<string>();
+        foreach (GameObject go in Engine.SceneObjects())
+            if (go.name == "InfoText(Clone)")
+                texts.Add(go.GetComponentInChildren<SpriteText>().Text);
+        return texts;
+    }
+
     public void Dispose()
     {
+        Application.dataPath = shippedDataPath;
+        Settings.Instance.MasterVolume = 1f;
         if (Directory.Exists(dataFolder))
             Directory.Delete(dataFolder, true);
     }

@@ -113,8 +113,6 @@ public class UIScrollList : MonoBehaviour
     public void SetSelectedItem(int index) { selected = items[index]; }
 
     public int IndexOf(UIListItem item) { return items.IndexOf(item); }
-
-    public UIListItem GetItem(int index) { return items[index]; }
 }
 
 public class UIManager : MonoBehaviour

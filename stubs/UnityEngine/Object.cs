@@ -269,10 +269,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index) { return children[index]; }
-
         public Transform FindChild(string name)
         {
             Transform current = this;

@@ -1,10 +1,8 @@
 using UnityEngine;
 
-/// Shows and hides a menu's panel.
+/// Shows and hides a menu with its transition animations.
 public class TransitionScript : MonoBehaviour
 {
-    public GameObject panel;
-
     private bool isShown = false;
 
     public bool IsShown
@@ -15,12 +13,12 @@ public class TransitionScript : MonoBehaviour
     public void Show()
     {
         isShown = true;
-        panel.SetActiveRecursively(true);
+        animation.Play("transitionShow");
     }
 
     public void Hide()
     {
         isShown = false;
-        panel.SetActiveRecursively(false);
+        animation.Play("transitionHide");
     }
 }
