@@ -90,14 +90,11 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
 
-        public GameObject(string name) : this(name, true) { }
-
-        internal GameObject(string name, bool inScene)
+        public GameObject(string name)
         {
             this.name = name;
             Attach(new Transform());
-            if (inScene)
-                Engine.AddToScene(this);
+            Engine.AddToScene(this);
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
