@@ -131,15 +131,11 @@ namespace UnityEngine
                 if (message.Key != null && message.Key.active)
                     message.Key.SendMessage(message.Value);
             messages.Clear();
-            foreach (MonoBehaviour b in Live())
-                if (b.started && b.enabled && b != null)
-                    Call(b, "Update");
+            CallStarted("Update");
             foreach (Coroutine c in coroutines.ToArray())
                 if (c.resumeFrame <= frameCount && c.resumeTime <= Time.time)
                     Step(c);
-            foreach (MonoBehaviour b in Live())
-                if (b.started && b.enabled && b != null)
-                    Call(b, "OnGUI");
+            CallStarted("OnGUI");
 
             foreach (KeyValuePair<Object, float> pair in destroys.ToArray())
             {
@@ -155,6 +151,14 @@ namespace UnityEngine
                 levelToLoad = null;
                 Load(level);
             }
+        }
+
+        // Calls the method on every started, enabled script not destroyed meanwhile.
+        private static void CallStarted(string methodName)
+        {
+            foreach (MonoBehaviour b in Live())
+                if (b.started && b.enabled && b != null)
+                    Call(b, methodName);
         }
 
         private static List<MonoBehaviour> Live()
