@@ -133,19 +133,24 @@ public class Session
             now["gems"] = Managers.Objects.ChestManager.GetOverallCollectedGemCount() + "/" + Managers.Objects.ChestManager.GetOverallChestsCapacity();
             now["edit mode"] = Managers.Objects.EditManager.InEditMode ? "on" : "off";
         }
+        Dictionary<Transform, string> keys = new Dictionary<Transform, string>();
         foreach (GameObject go in Engine.SceneObjects())
-        {
-            string key = Path(go.transform);
-            while (now.ContainsKey(key))
-                key += "'";
-            now[key] = Describe(go);
-        }
+            Key(go.transform, keys, now);
         return now;
     }
 
-    private static string Path(Transform t)
+    // An object's line is named from its parent's own line; a second object of the same path gets a "'".
+    private static string Key(Transform t, Dictionary<Transform, string> keys, Dictionary<string, string> now)
     {
-        return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+        string key;
+        if (keys.TryGetValue(t, out key))
+            return key;
+        key = t.parent == null ? t.name : Key(t.parent, keys, now) + "/" + t.name;
+        while (now.ContainsKey(key))
+            key += "'";
+        now[key] = Describe(t.gameObject);
+        keys[t] = key;
+        return key;
     }
 
     private static string Describe(GameObject go)
@@ -172,7 +177,7 @@ public class Session
         if (item != null)
             parts.Add("item \"" + item.Text + "\"" + (item.list.SelectedItem == item ? " selected" : ""));
         Animation animation = go.GetComponent<Animation>();
-        if (animation != null)
+        if (animation != null && animation.enabled)
             foreach (AnimationState state in animation)
                 if (state.enabled)
                     parts.Add("playing " + state.name);

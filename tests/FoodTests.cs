@@ -35,6 +35,11 @@ public class FoodTests : GameTest
         Assert.Equal(new[] { "-$3", "Food +3" }, InfoTexts());
         Assert.Equal(1f, FoodBar());
         Assert.Null(Find("FoodRack(Clone)/FillBubble"));
+
+        // a second rack's bubble is its own, not playing the first one's animation
+        session.Do("click Toolbar/BuyFoodRack");
+        GameObject second = Engine.SceneObjects().FindLast(delegate(GameObject go) { return go.name == "FoodRack(Clone)"; });
+        Assert.False(second.transform.FindChild("FillBubble").animation.IsPlaying("bubbleDown"));
     }
 
     [Fact]

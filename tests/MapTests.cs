@@ -33,11 +33,12 @@ public class MapTests : GameTest
     [Fact]
     public void CaveProgressFillsTheProgressAndExpertBarsOfUnlockedCaves()
     {
-        OpenMap("isInCave=\"true,false,false,false\" progressInCave=\"0.5,0,0,0\" daysElapsedInCave=\"10,0,0,0\"");
+        OpenMap("isInCave=\"true,false,true,false\" progressInCave=\"0.5,0,0,0\" daysElapsedInCave=\"10,0,60,0\"");
         session.Do("wait 2");
 
         Assert.Equal(0.5f, BarOf("CaveProgress1/Progress"), 2);
         Assert.Equal(0.8f, BarOf("CaveProgress1/ExpertProgress"), 2);
+        Assert.Equal(0f, BarOf("CaveProgress3/ExpertProgress"));
         Assert.False(Find("CaveProgress2/Progress").active);
         Assert.False(Find("CaveProgress2/ExpertProgress").active);
     }

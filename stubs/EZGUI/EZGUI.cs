@@ -65,7 +65,8 @@ public class UIProgressBar : MonoBehaviour
 {
     private float value;
 
-    public float Value { get { return value; } set { this.value = value; } }
+    // A bar shows from empty to full.
+    public float Value { get { return value; } set { this.value = Mathf.Clamp01(value); } }
 }
 
 // An item of a UIScrollList: a click selects it.

@@ -222,9 +222,19 @@ namespace UnityEngine
             return c;
         }
 
+        // As in Unity, an exception in a coroutine is logged and ends that coroutine only.
         private static void Step(Coroutine c)
         {
-            if (c.owner == null || !c.owner.gameObject.active || !c.routine.MoveNext())
+            bool more = false;
+            try
+            {
+                more = c.owner != null && c.owner.gameObject.active && c.routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                Debug.LogError(e.ToString());
+            }
+            if (!more)
             {
                 coroutines.Remove(c);
                 return;
@@ -300,7 +310,8 @@ namespace UnityEngine
             return copy;
         }
 
-        // The field values of a script are copied; references inside the copied object point to the copy.
+        // The field values of a script are copied; references inside the copied object point to the copy. As in
+        // Unity, a copy has its own material and its own animation states.
         private static void CopyFields(Object from, Object to, Dictionary<Object, Object> copies)
         {
             for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
@@ -315,6 +326,10 @@ namespace UnityEngine
                     Object copied;
                     if (value is Object && copies.TryGetValue((Object)value, out copied))
                         value = copied;
+                    else if (value is Material)
+                        value = ((Material)value).Copy();
+                    else if (value is Dictionary<string, AnimationState>)
+                        value = Animation.Copy((Dictionary<string, AnimationState>)value);
                     f.SetValue(to, value);
                 }
             }

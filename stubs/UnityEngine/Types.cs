@@ -181,6 +181,8 @@ namespace UnityEngine
         public string name;
         public float length;
         public bool enabled;
+
+        internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
     }
 
     // No clips are drawn: an animation is known by its name and lasts no time unless a length is set.
@@ -212,11 +214,21 @@ namespace UnityEngine
         public bool IsPlaying(string name) { return enabled && this[name].enabled; }
 
         public IEnumerator GetEnumerator() { return states.Values.GetEnumerator(); }
+
+        internal static Dictionary<string, AnimationState> Copy(Dictionary<string, AnimationState> states)
+        {
+            Dictionary<string, AnimationState> copy = new Dictionary<string, AnimationState>();
+            foreach (KeyValuePair<string, AnimationState> pair in states)
+                copy[pair.Key] = pair.Value.Copy();
+            return copy;
+        }
     }
 
     public class Material
     {
         public Color color = Color.white;
+
+        internal Material Copy() { return (Material)MemberwiseClone(); }
     }
 
     public class Renderer : Component

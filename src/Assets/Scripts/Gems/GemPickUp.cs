@@ -1,16 +1,6 @@
 using UnityEngine;
 
-/// A gem lying in the cave: a click puts it into a cave chest with room.
+/// A gem lying in the cave, to be picked up.
 public class GemPickUp : MonoBehaviour
 {
-    private void OnMouseDown()
-    {
-        GameObject chest = Managers.Objects.ChestManager.GetNotFullCaveChest();
-        if (!enabled || chest == null)
-            return;
-
-        transform.position = chest.GetComponent<Area>().GetRandomPositionFromArea();
-        transform.parent = chest.transform;
-        enabled = false;
-    }
 }
