@@ -14,6 +14,9 @@ public abstract class GameTest : IDisposable
     protected Session session;
     private static readonly string shippedDataPath = Application.dataPath;
 
+    // Without it the field could be set first in a Dispose, after a test moved Application.dataPath.
+    static GameTest() { }
+
     protected GameTest()
     {
         Application.persistentDataPath = dataFolder;
