@@ -22,9 +22,15 @@ public class Session
         Engine.OpenScene(firstScene);
     }
 
-    // An object by its name, or by a path from a named object: "Jewel1/SellArrow".
+    // An object by its name, or by a path from a named object: "Jewel1/SellArrow"; a name with "'" as its line shows it.
     public static GameObject Find(string path)
     {
+        Dictionary<Transform, string> keys = new Dictionary<Transform, string>();
+        if (path.Contains("'"))
+            Snapshot(keys);
+        foreach (KeyValuePair<Transform, string> pair in keys)
+            if (pair.Value == path || pair.Value.EndsWith("/" + path))
+                return pair.Key.gameObject;
         string[] names = path.Split(new char[] { '/' }, 2);
         GameObject go = Engine.Find(names[0]);
         if (go == null || names.Length == 1)
@@ -102,7 +108,7 @@ public class Session
     // What changed on screen since the last call, a line each.
     public string Changes()
     {
-        Dictionary<string, string> now = Snapshot();
+        Dictionary<string, string> now = Snapshot(new Dictionary<Transform, string>());
         StringBuilder changes = new StringBuilder();
         foreach (KeyValuePair<string, string> pair in now)
         {
@@ -117,7 +123,7 @@ public class Session
         return changes.ToString();
     }
 
-    private static Dictionary<string, string> Snapshot()
+    private static Dictionary<string, string> Snapshot(Dictionary<Transform, string> keys)
     {
         Dictionary<string, string> now = new Dictionary<string, string>();
         now["level"] = Application.loadedLevelName;
@@ -133,7 +139,6 @@ public class Session
             now["gems"] = Managers.Objects.ChestManager.GetOverallCollectedGemCount() + "/" + Managers.Objects.ChestManager.GetOverallChestsCapacity();
             now["edit mode"] = Managers.Objects.EditManager.InEditMode ? "on" : "off";
         }
-        Dictionary<Transform, string> keys = new Dictionary<Transform, string>();
         foreach (GameObject go in Engine.SceneObjects())
             Key(go.transform, keys, now);
         return now;
