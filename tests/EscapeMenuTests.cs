@@ -23,6 +23,11 @@ public class EscapeMenuTests : GameTest
         session.Do("click EscapeMenu/Panel/Back");
         Assert.False(MenuShown());
         Assert.Equal(1f, Time.timeScale);
+
+        // once the menu is closed, its action leaves a time scale that other code sets
+        Time.timeScale = 0.5f;
+        session.Do("wait 1");
+        Assert.Equal(0.5f, Time.timeScale);
     }
 
     [Fact]

@@ -9,6 +9,8 @@ public class ChangeTimeScaleAction : AbstractAction
     public float gradualStep = 0.1f;
 
     private float targetTimeScale = 1f;
+    // while a gradual change has not reached its target
+    private bool changing = false;
 
     public override void TriggerOn()
     {
@@ -23,12 +25,16 @@ public class ChangeTimeScaleAction : AbstractAction
     private void ChangeTimeScale(float newTimeScale)
     {
         targetTimeScale = newTimeScale;
+        changing = changeGradually;
         if (!changeGradually)
             Time.timeScale = newTimeScale;
     }
 
     private void Update()
     {
+        if (!changing)
+            return;
         Time.timeScale = Mathf.MoveTowards(Time.timeScale, targetTimeScale, gradualStep);
+        changing = Time.timeScale != targetTimeScale;
     }
 }
