@@ -38,7 +38,7 @@ public class MainMenuTests : GameTest
     public void ChoosingAProfileLoadsItsSavedDataAndNoneOfTheOthers()
     {
         SaveGameMaster.CreateProfile("Ann");
-        WriteSave("Bob", "SaveDataContainer", "isInCave=\"true,false,false,false\"");
+        WriteSave("Bob", "SaveDataContainer", "daysToFinishCave=\"\" isInCave=\"true,false,false,false\"");
         WriteSave("Bob", "AchievementManager", "gemsCollected=\"40\"");
         SaveGameMaster.SetActiveProfile("Ann");
         Open("MainMenu");

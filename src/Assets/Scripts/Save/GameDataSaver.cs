@@ -42,7 +42,8 @@ public class GameDataSaver : MonoBehaviour
         if (!type.IsArray)
             return Convert.ChangeType(text.Trim(), type, CultureInfo.InvariantCulture);
 
-        string[] values = text.Split(',');
+        // an empty array is saved as empty text
+        string[] values = text.Length == 0 ? new string[0] : text.Split(',');
         Array array = Array.CreateInstance(type.GetElementType(), values.Length);
         for (int i = 0; i < values.Length; i++)
             array.SetValue(Parse(values[i], type.GetElementType()), i);
