@@ -10,7 +10,7 @@ public class JeweleryGemScript : MonoBehaviour
 
     private SpriteText countText;
 
-    private bool gemTypePossesed;
+    private bool gemTypePossessed;
 
     private void Start()
     {
@@ -29,7 +29,7 @@ public class JeweleryGemScript : MonoBehaviour
         GameObject count = transform.FindChild("@count").gameObject;
         countText = count.GetComponent<SpriteText>();
 
-        gemTypePossesed = false;
+        gemTypePossessed = false;
 
         Hide();
     }
@@ -38,12 +38,12 @@ public class JeweleryGemScript : MonoBehaviour
     {
         if (Managers.Objects.ChestManager.ChestJewelery.GetComponent<Chest>().ExistsGemOfType(gemType))
         {
-            if (!gemTypePossesed)
+            if (!gemTypePossessed)
             {
                 Show();
                 GetComponent<OnHoverTrigger>().deactivated = false;
                 GetComponent<OnHoverTrigger>().SendTriggerOffManually();
-                gemTypePossesed = true;
+                gemTypePossessed = true;
             }
             GetComponent<OnHoverTrigger>().deactivated = false;
         }

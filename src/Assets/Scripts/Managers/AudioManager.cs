@@ -103,7 +103,7 @@ public class AudioManager : MonoBehaviour
     /// <summary>
     /// Gets the \c AudioSource assigned to the \c lightning field.
     /// </summary>
-    public AudioSource Lihgtning { get { return lightning; } }
+    public AudioSource Lightning { get { return lightning; } }
     /// <summary>
     /// Gets the \c AudioSource assigned to the \c productSold field.
     /// </summary>
