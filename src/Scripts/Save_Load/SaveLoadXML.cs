@@ -97,7 +97,7 @@ public class SaveLoadXML : MonoBehaviour
                 {
                     SaveStructure.GameItems p = new SaveStructure.GameItems();
 
-                    p.ID = item.name + "_" + item.GetInstanceID(); ;
+                    p.ID = item.name + "_" + item.GetInstanceID();
                     p.Name = item.name;
                     p.posx = item.transform.position.x;
                     p.posy = item.transform.position.y;
@@ -251,8 +251,8 @@ public class SaveStructure : ISerializable
 
         public void GetObjectData(SerializationInfo info, StreamingContext ctxt)
         {
-            info.AddValue("ID", (object)ID);
-            info.AddValue("Name", (object)Name);
+            info.AddValue("ID", ID);
+            info.AddValue("Name", Name);
             info.AddValue("posx", posx);
             info.AddValue("posy", posy);
             info.AddValue("posz", posz);
