@@ -124,8 +124,7 @@ public class Languages : MonoBehaviour
 
     public void SimpleLocalization(SpriteText text, string key)
     {
-        LanguageDataPool.Item curItem = null;
-        curItem = GetLocalizedItem(key);
+        LanguageDataPool.Item curItem = GetLocalizedItem(key);
 
         ApplyProperties(text, curItem);
         ApplyText(text, curItem);
