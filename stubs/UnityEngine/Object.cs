@@ -237,17 +237,17 @@ namespace UnityEngine
     {
         internal readonly List<Transform> children = new List<Transform>();
         private Transform parentTransform;
-        private Vector3 position3;
-        private Quaternion rotation4 = Quaternion.identity;
+        private Vector3 ownPosition;
+        private Quaternion ownRotation = Quaternion.identity;
 
-        public Vector3 localPosition { get { return position3; } set { position3 = value; } }
-        public Quaternion rotation { get { return rotation4; } set { rotation4 = value; } }
+        public Vector3 localPosition { get { return ownPosition; } set { ownPosition = value; } }
+        public Quaternion rotation { get { return ownRotation; } set { ownRotation = value; } }
 
         // No rotation nor scale is applied: a child's position is its parent's plus its own.
         public Vector3 position
         {
-            get { return parentTransform == null ? position3 : parentTransform.position + position3; }
-            set { position3 = parentTransform == null ? value : value - parentTransform.position; }
+            get { return parentTransform == null ? ownPosition : parentTransform.position + ownPosition; }
+            set { ownPosition = parentTransform == null ? value : value - parentTransform.position; }
         }
 
         // As in Unity, a new parent keeps the world position.
