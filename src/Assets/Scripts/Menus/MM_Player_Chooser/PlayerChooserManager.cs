@@ -246,9 +246,9 @@ public class PlayerChooserManager : MonoBehaviour
         Languages.Instance.ApplyProperties(deleteDialogText, item);
         deleteDialogText.Text = Languages.Instance.GetLocalizedValue(item) + " " + name + "?";
 
-        LanguageDataPool.Item item2 = Languages.Instance.GetLocalizedItem("deletePlayerMM_Reversed");
-        Languages.Instance.ApplyProperties(deleteDialogTextReversed, item2);
-        deleteDialogTextReversed.Text = name + " " + Languages.Instance.GetLocalizedValue(item2) + "?";
+        LanguageDataPool.Item itemReversed = Languages.Instance.GetLocalizedItem("deletePlayerMM_Reversed");
+        Languages.Instance.ApplyProperties(deleteDialogTextReversed, itemReversed);
+        deleteDialogTextReversed.Text = name + " " + Languages.Instance.GetLocalizedValue(itemReversed) + "?";
 
         AudioMMManager.GetInstance().showBoard.Play();
     }
